@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[DisallowMultipleComponent]
+public class HitDangerCrate : MonoBehaviour
+{
+	///  To avoid GameOver multiple times  ///
+	private bool ExtraBallAchieved = false;
+
+	#region Unity methods
+
+	/// <summary>
+	/// The flag is misnamed here: it makes sure the first touch of the danger floor triggers game
+	/// over only once.
+	/// </summary>
+	void OnTriggerEnter(Collider target)
+	{
+		if (target.CompareTag ("DangerFloor")) {
+			if (!ExtraBallAchieved) {
+				ExtraBallAchieved = true;
+				VariableManager.instance.IsGameOver = true;
+				GamePlayController.instance.GameOver ();
+			}
+		}
+
+	}
+
+	#endregion
+}

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-	static readonly string[] SoundNames = { "Click", "CanHit", "WoodHit", "Blast", "ExtraBall", "GameOver", "LevelComplete", "LevelStart", "NewRecord", "BallThrow", "Pause", "Star" };
+	static readonly string[] SoundNames = { "Click", "CanHit", "WoodHit", "Blast", "ExtraBall", "GameOver", "LevelComplete", "LevelStart", "NewRecord", "BallThrow", "Paused", "Star" };
 
 	public static void Register()
 	{
@@ -140,14 +140,14 @@ public static class Scenes
 		GameObject clear = Make("StageClearPanel", active: false), clearButtons = Make("StageClearButtons", clear, false);
 		foreach (string name in new[] { "Next", "Menu", "Retry" }) Button<PointBoardController>(name, clearButtons);
 		TextMesh Text(string name, GameObject parent = null, bool active = true) { return Make(name, parent, active).AddComponent<TextMesh>(); }
-		GameObject extraBall = Make("ExtraBall", board, false);
+		GameObject extraBall = Make("ExtraBallBoard", board, false);
 		GameObject leftBalls = Make("LeftBalls", board);
 		leftBalls.AddComponent<Renderer>();
 
 		GameObject game = Make("GameController"), blast = Host.Prefab("BlastObject");
 		blast.AddComponent<SphereCollider>();
 		Add<VariableManager>(game, ("ScoreText", Text("Score", board).gameObject), ("HighScoreText", Text("HighScore", board).gameObject),
-			("ExtraBallInBoardText", Text("ExtraBalls", extraBall).gameObject), ("LeftBalls", leftBalls), ("NewRecord", Make("NewRecord", board, false)),
+			("ExtraBallInBoardText", Text("ExtraBalls", extraBall).gameObject), ("LeftBalls", leftBalls), ("NewRecord", Make("Record", board, false)),
 			("ExtraBallObject", extraBall), ("LeftBallMaterial", Mats("Balls 0", "Balls 1", "Balls 2", "Balls 3")),
 			("ExtraBallParticle", Host.Prefab("ExtraBallParticle")), ("BlastBarrelParticle", Host.Prefab("BlastBarrelParticle")), ("CylinderParticle", Host.Prefab("CylinderParticle")),
 			("ExtraBallText", Host.Prefab("ExtraBallText")), ("BlastObject", blast), ("ExtraBallMaterial", Mat("ExtraBallUsed")),

@@ -76,9 +76,8 @@ public class BallCollision : MonoBehaviour
                         _RbInMotion = false;
                     }
                 }
-                // The count is never negative, so once everything settles this always ends the
-                // game.
-                if (!_RbInMotion && TheGameController.instance.NumberOfBarrels >= 0)
+                // Once everything settles with crates left, the game ends.
+                if (!_RbInMotion && TheGameController.instance.NumberOfBarrels > 0)
                 {
                     GamePlayController.instance.GameOver();
                 }

@@ -119,7 +119,8 @@ public class BallController : MonoBehaviour {
             VariableManager.instance.CurrentPlayer.GetComponent<Rigidbody>().AddForce(distance * 1200f, ForceMode.VelocityChange);
 
             if(VariableManager.instance.CurrentPlayer.tag.Equals("FinalPlayer") && !VariableManager.instance.usingExtraBall) {
-                StartCoroutine(BallSpeedManager.instance.WaitForSlowMotion());
+                // Run on BallSpeedManager: this component is destroyed below, which would stop it.
+                BallSpeedManager.instance.StartCoroutine(BallSpeedManager.instance.WaitForSlowMotion());
             }
 
             // While three or fewer balls remain, the count indexes LeftBallMaterial, so that array

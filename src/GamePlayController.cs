@@ -311,12 +311,13 @@ public class GamePlayController : MonoBehaviour
 			VariableManager.instance.GameplayScore += TheGameController.instance.NumberOfBalls * 1000;
 			VariableManager.instance.GameplayScore += TimePointCount;
 			VariableManager.instance.ScoreText.GetComponent<TextMesh> ().text = "" + VariableManager.instance.GameplayScore;
-			// Unlike a mid-play record, this is saved only if no record sound has played yet this
-			// stage.
-			if (VariableManager.instance.GameplayScore > PlayerPrefs.GetInt ("Level" + LevelManager.instance.LoadedLevelNumber) && !VariableManager.instance.HighScoredOnce) {
-				VariableManager.instance.HighScoredOnce = true;
-				VariableManager.instance.NewRecord.SetActive (true);
-				SoundManager.instance.Sounds [8].Play ();
+			// As with a mid-play record, every higher total is saved; the record effects play once.
+			if (VariableManager.instance.GameplayScore > PlayerPrefs.GetInt ("Level" + LevelManager.instance.LoadedLevelNumber)) {
+				if (!VariableManager.instance.HighScoredOnce) {
+					VariableManager.instance.HighScoredOnce = true;
+					VariableManager.instance.NewRecord.SetActive (true);
+					SoundManager.instance.Sounds [8].Play ();
+				}
 				PlayerPrefs.SetInt ("Level" + LevelManager.instance.LoadedLevelNumber, VariableManager.instance.GameplayScore);
 			}
 

@@ -8,6 +8,12 @@ public abstract class GameTest : IDisposable
 {
 	protected GameTest()
 	{
+		Begin();
+	}
+
+	/// <summary>A fresh start: nothing kept, no prefs, the splash.</summary>
+	protected static void Begin()
+	{
 		Host.Reset();
 		Scenes.Register();
 		Host.Start("Splash");
@@ -28,10 +34,11 @@ public abstract class GameTest : IDisposable
 		Do("wait 11", "click Play", "wait 0.1");
 	}
 
-	/// <summary>Into level n, past its intro, with the first ball at its stop.</summary>
-	protected static void Play(int level)
+	/// <summary>Into level n, past its intro, with the first ball at its stop; the prefs are saved once the first-run defaults are.</summary>
+	protected static void Play(int level, params (string key, int value)[] prefs)
 	{
 		ToLevelSelect();
+		foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
 		Do("call LevelClickController.OnLevelClick " + level, "wait 1.2", "enter ball BallStop");
 	}
 

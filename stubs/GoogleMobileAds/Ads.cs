@@ -19,13 +19,12 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
-		readonly string adUnitId;
 		bool loaded;
 
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
-		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+		public InterstitialAd(string adUnitId) { }
 
 		public void LoadAd(AdRequest request)
 		{
@@ -39,7 +38,7 @@ namespace GoogleMobileAds.Api
 		{
 			if (!loaded) return;
 			loaded = false;
-			Host.Write("ad shown " + adUnitId);
+			Host.Write("ad shown");
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
 			OnAdClosed?.Invoke(this, EventArgs.Empty);
 		}

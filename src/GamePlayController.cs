@@ -459,10 +459,10 @@ public class GamePlayController : MonoBehaviour
 		SpawnController.instance.DestroyBarrel (SpawnController.instance.BarrelClone);
 
 		if (createNewClone) {
-			// The next level is unlocked only when the player has just finished the highest
-			// unlocked one.
-			if (LevelManager.instance.LoadedLevelNumber >= TheGameController.instance.GetUnlockedLevel ()) {
-				TheGameController.instance.SetUnlockedLevel (LevelManager.instance.LoadedLevelNumber + 1);
+			// LoadedLevelNumber is already the next level here; it is unlocked only when the player
+			// has just finished the highest unlocked one.
+			if (LevelManager.instance.LoadedLevelNumber > TheGameController.instance.GetUnlockedLevel ()) {
+				TheGameController.instance.SetUnlockedLevel (LevelManager.instance.LoadedLevelNumber);
 			}
 			SpawnController.instance.CreateBarrel ();
 		}

@@ -121,6 +121,8 @@ public class MenuJobTests : GameTest
 		Transform face = Find("Level 2").transform.GetChild(0);
 		Assert.Equal(new[] { true, true, false }, new[] { 3, 4, 5 }.Select(i => face.GetChild(i).gameObject.activeSelf));
 		Assert.False(Find("Level 4").transform.GetChild(0).gameObject.activeSelf);
+		Do("click Level 4");
+		Assert.True(Active("Spark(Clone)"));
 		Do("key escape", "wait 0.02");
 		Assert.Equal("MainMenu", Host.ActiveScene);
 	}

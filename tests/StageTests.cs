@@ -83,8 +83,9 @@ public class StageTests : GameTest
 		Do("click Pause", "wait 0.02");
 		Assert.True(Active("PausePanel") && VariableManager.instance.isPaused && Kinematic("Crate 1"));
 		Assert.False(Find("Lamp").GetComponent<Halo>().enabled);
+		Assert.True(Find("Obstacle").GetComponent<Animator>().playback);
 		Do("key escape", "wait 0.02");
-		Assert.False(Active("PausePanel") || Kinematic("Crate 1"));
+		Assert.False(Active("PausePanel") || Kinematic("Crate 1") || Find("Obstacle").GetComponent<Animator>().playback);
 		Assert.True(Find("Lamp").GetComponent<Halo>().enabled);
 		Do("pause", "wait 0.02");
 		Assert.True(Active("PausePanel") && Kinematic("Crate 1"));

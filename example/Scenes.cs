@@ -129,8 +129,9 @@ public static class Scenes
 		Button<PointBoardController>("Pause", board);
 		GameObject pause = Make("PausePanel", active: false);
 		foreach (string name in new[] { "Resume", "Restart", "Sound", "Music", "BackFromPause" }) Button<PointBoardController>(name, pause);
-		pause.transform.GetChild(2).gameObject.AddComponent<Renderer>();
-		pause.transform.GetChild(3).gameObject.AddComponent<Renderer>();
+		GameObject sound = pause.transform.GetChild(2).gameObject, music = pause.transform.GetChild(3).gameObject;
+		sound.AddComponent<Renderer>();
+		music.AddComponent<Renderer>();
 		GameObject confirmation = Make("Confirmation", active: false), over = Make("GameOverPanel", active: false), soon = Make("ComingSoonPanel", active: false);
 		Button<PointBoardController>("Yes", confirmation);
 		Button<PointBoardController>("No", confirmation);
@@ -159,7 +160,7 @@ public static class Scenes
 		Add<SpawnController>(game, ("BallPrefab", Ball()), ("BarrelsPrefab", Enumerable.Range(1, 100).Select(Level).ToArray()),
 			("FinalBallMaterial", Mat("FinalBall")), ("NormalBallMaterial", Mat("NormalBall")), ("Fader", Make("Fader", active: false)), ("FrontPanelClip", Clip("FrontPanel", 1f)));
 		game.AddComponent<BallSpeedManager>();
-		Sound(pause.transform.GetChild(2).gameObject, pause.transform.GetChild(3).gameObject);
+		Sound(sound, music);
 		game.AddComponent<SetLightToOff>();
 
 		GameObject lamp = Make("Lamp");

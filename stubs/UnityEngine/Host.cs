@@ -86,14 +86,17 @@ namespace UnityEngine
 			return Live().SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => b.awoken && b.enabled).ToList();
 		}
 
-		static void SendAll(string message, bool started = true)
+		/// <summary>Sends the message to the enabled behaviours that have (or, for Start, have not) started; false when there were none.</summary>
+		static bool SendAll(string message, bool started = true)
 		{
+			bool sent = false;
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.started == started && b.enabled && b.gameObject.activeInHierarchy)
 				{
-					b.started = true;
+					b.started = sent = true;
 					b.Send(message);
 				}
+			return sent;
 		}
 
 		/// <summary>Runs one frame: Start, FixedUpdate per 0.02 s of scaled time, input messages, Update, coroutines, then destroys and scene loads.</summary>
@@ -101,7 +104,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.now += FrameTime * Time.timeScale;
-			while (Behaviours().Any(b => !b.started)) SendAll("Start", false);
+			while (SendAll("Start", false)) { }
 			for (fixedTime += FrameTime * Time.timeScale; fixedTime > FrameTime - 1e-6; fixedTime -= FrameTime) SendAll("FixedUpdate");
 			if (mouseTarget != null && mouseTarget.InScene)
 				foreach (MonoBehaviour b in mouseTarget.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList()) b.Send(mouseMessage);

@@ -415,6 +415,12 @@ public class GamePlayController : MonoBehaviour
 	#region StageClear Panel Methods
 	public void LoadNextStage()
 	{
+		/* Reset Ball */
+		TheGameController.instance.NumberOfBalls = 3;
+		VariableManager.instance.LeftBalls.GetComponent<Renderer> ().sharedMaterial = VariableManager.instance.LeftBallMaterial [TheGameController.instance.NumberOfBalls];
+		VariableManager.instance.GameplayScore = 0;
+		VariableManager.instance.HighScoredOnce = false;
+
 		// Levels go up to 100; going past the last one shows the coming-soon panel instead of a
 		// new stage.
 		if (LevelManager.instance.LoadedLevelNumber < 100) {
@@ -427,12 +433,6 @@ public class GamePlayController : MonoBehaviour
 			ComingSoonPanel.SetActive (true);
 			WaitToCloseStagePanel (false);
 		}
-
-
-		/* Reset Ball */
-		TheGameController.instance.NumberOfBalls = 3;
-		VariableManager.instance.LeftBalls.GetComponent<Renderer> ().sharedMaterial = VariableManager.instance.LeftBallMaterial [TheGameController.instance.NumberOfBalls];
-		VariableManager.instance.GameplayScore = 0;
 
 		// Clears the crates, balls and barrel from the finished stage before the next one builds
 		// its own.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The three slips of play that were mended, each as the player meets it.</summary>
+/// <summary>The slips of play that were mended, each as the player meets it.</summary>
 public class SlipTests : GameTest
 {
 	public SlipTests()
@@ -33,5 +33,16 @@ public class SlipTests : GameTest
 		Assert.Equal(0.5f, Time.timeScale);
 		Do("wait 1");
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void NextStartsTheNewStageWithAFreshScoreBoardThatCanShowItsOwnRecord()
+	{
+		Do("throw", "enter Crate 1 ScoreFloor", "hit thrown CrateBlast", "wait 8", "click Next", "wait 2");
+		Assert.Equal("0", Text("Score"));
+		int mark = Host.Log.Count;
+		Do("enter ball BallStop", "throw", "enter Crate 1 ScoreFloor");
+		Assert.True(Active("Record"));
+		Assert.Contains("sound NewRecord", LogSince(mark));
 	}
 }

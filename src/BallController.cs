@@ -83,9 +83,9 @@ public class BallController : MonoBehaviour {
             // Each drag frame that moves the ball tilts it 4 degrees toward the motion. TempX
             // holds the previous frame's x.
             if (transform.position.x < TempX) {
-                transform.Rotate(transform.rotation.x, transform.rotation.y, 4f);
+                transform.Rotate(0f, 0f, 4f);
             } else if (transform.position.x > TempX) {
-                transform.Rotate(transform.rotation.x, transform.rotation.y, -4f);
+                transform.Rotate(0f, 0f, -4f);
             }
 
             TempX = transform.position.x;

@@ -27,7 +27,7 @@ public class BallDirection : MonoBehaviour
 			// Only hit objects with a Rigidbody have their velocity reshaped; the sound and
 			// particle still play for any "Player" or "FinalPlayer" hit.
 			if (target.gameObject.GetComponent<Rigidbody> () != null) {
-				if (Input.mousePosition.x > 0 || Input.mousePosition.x < 150) {
+				if (Input.mousePosition.x > 0 && Input.mousePosition.x < 150) {
 					Vector3 ball_velocity = target.gameObject.GetComponent<Rigidbody> ().velocity;
 
 						// Example: with an x velocity of 4, the hit object leaves at 6 on x, and y
@@ -37,7 +37,7 @@ public class BallDirection : MonoBehaviour
 					ball_velocity.z = 0;
 
 					target.gameObject.GetComponent<Rigidbody> ().velocity = ball_velocity;
-				} else if (Input.mousePosition.x > 600 || Input.mousePosition.x < 720) {
+				} else if (Input.mousePosition.x > 600 && Input.mousePosition.x < 720) {
 					Vector3 ball_velocity = target.gameObject.GetComponent<Rigidbody> ().velocity;
 
 						ball_velocity.x *= -1.5f;

@@ -237,7 +237,8 @@ public class GamePlayController : MonoBehaviour
 	{
 		yield return new WaitForSeconds (seconds);
 		isEscPressed = flag;
-		VariableManager.instance.isPaused = flag;
+		// A confirmation or game over that took over from the pause panel keeps play stopped.
+		VariableManager.instance.isPaused = flag || VariableManager.instance.IsConfirmationOpen || VariableManager.instance.IsGameOver;
 		VariableManager.instance.IsPausePanelOpened = flag;
 		// Only resuming hides the panel here; PauseGame already showed it.
 		if (!flag) {
@@ -385,9 +386,9 @@ public class GamePlayController : MonoBehaviour
 			one_count++;
 		}
 
-		// A leading thousands digit of zero is dropped so the text can match a three-digit score.
+		// Leading zeros are dropped so the text can match a score of fewer than four digits.
 		if (thousand_count == 0) {
-			printScore = hundred_count.ToString () + ten_count.ToString () + one_count.ToString ();
+			printScore = (hundred_count * 100 + ten_count * 10 + one_count).ToString ();
 		} else {
 			printScore = thousand_count.ToString () + hundred_count.ToString () + ten_count.ToString () + one_count.ToString ();
 		}
@@ -479,8 +480,8 @@ public class GamePlayController : MonoBehaviour
 			ResumeGame ();
 			}
 
-			// isPaused is set after ResumeGame has run, so play stays stopped behind the game-over
-			// panel.
+			// ResumeGame's deferred cleanup leaves isPaused set once IsGameOver is, so play stays
+			// stopped behind the game-over panel.
 			VariableManager.instance.isPaused = true;
 			VariableManager.instance.IsGameOver = true;
 			SoundManager.instance.Sounds [5].PlayOneShot (SoundManager.instance.GameOverClip [UnityEngine.Random.Range (0, SoundManager.instance.GameOverClip.Length)]);

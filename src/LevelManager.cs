@@ -18,6 +18,10 @@ public class LevelManager : MonoBehaviour
 
 	void Awake ()
 	{
+		// A manager kept from an earlier visit gives way to this scene's, which holds its buttons.
+		if (instance != null) {
+			Destroy (instance.gameObject);
+		}
 		instance = this;
 		// Kept across scenes so that LoadedLevelNumber survives the move into gameplay.
 		DontDestroyOnLoad (instance);

@@ -168,9 +168,14 @@ public class SpawnController : MonoBehaviour
         // Waits out the front panel animation before play begins.
         yield return new WaitForSeconds(FrontPanelClip.length);
         Fader.SetActive(false);
-        // The countdown starts at 700 ticks, and one tick passes at most once per frame.
+        // The countdown starts at 700 ticks, and one tick passes at most once per frame. One still
+        // running from the previous stage goes on from 700 instead of a second one starting.
+        bool countdownRunning = VariableManager.instance.initMS > 0;
         VariableManager.instance.initMS = 700;
-        StartCoroutine(WaitToCountMS());
+        if (!countdownRunning)
+        {
+            StartCoroutine(WaitToCountMS());
+        }
         CreateBall();
         // Clearing this lets BallCollision's checks keep polling for the new level.
         VariableManager.instance.BarrelCloneGenerated = false;

@@ -12,6 +12,8 @@ public class SplashScript : MonoBehaviour {
         SplashScrollbar.fillAmount += 0.002f;
         if(SplashScrollbar.fillAmount == 1f) {
             StartCoroutine(WaitToLoadMenu());
+            // Filling stops here, so the menu and its ad are asked for once.
+            enabled = false;
         }
     }
 

@@ -129,21 +129,25 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void ABallHittingACrateOrTheSwingBallIsReshapedWithSoundAndParticleAndFreesTheSwingBall()
+	public void ABallHittingACrateOrTheSwingBallIsReshapedByThePointersSideWithSoundAndParticleAndFreesTheSwingBall()
 	{
 		Play(1);
-		Do("throw 80");
-		GameObject ball = VariableManager.instance.Balls[0];
-		Vector3 v = ball.GetComponent<Rigidbody>().velocity;
 		Assert.NotEqual(RigidbodyConstraints.None, Find("SwingBall").GetComponent<Rigidbody>().constraints);
-		Do("hit thrown SwingBall");
-		Assert.StartsWith("sound CanHit", Host.Log.Last());
+		// The pointer is left where the throw released it: x 60, then 660, then the middle.
+		foreach (var (throwCommand, hit, factor, index) in new[] { ("throw -300", "SwingBall", 1.5f, 0), ("throw 300", "Crate 1", -1.5f, 1), ("throw", "Crate 1", 0f, 2) })
+		{
+			Do(throwCommand);
+			GameObject ball = VariableManager.instance.Balls[index];
+			Vector3 v = ball.GetComponent<Rigidbody>().velocity;
+			Do("hit thrown " + hit);
+			Assert.StartsWith("sound CanHit", Host.Log.Last());
+			Vector3 after = ball.GetComponent<Rigidbody>().velocity;
+			Assert.Equal((v.x * factor, 0f, 0f), (after.x, after.y, after.z));
+		}
 		Assert.Equal(RigidbodyConstraints.None, Find("SwingBall").GetComponent<Rigidbody>().constraints);
-		Vector3 after = ball.GetComponent<Rigidbody>().velocity;
-		Assert.Equal((v.x * 1.5f, 0f, 0f), (after.x, after.y, after.z));
-		Do("hit thrown Crate 1");
-		Assert.Equal(2, Host.Live().Count(go => go.name == "CylinderParticle(Clone)"));
-		Do("wait 1.5");
+		Assert.Equal(3, Host.Live().Count(go => go.name == "CylinderParticle(Clone)"));
+		// The last ball's slow motion stretches the particles' 1.5 s.
+		Do("wait 2");
 		Assert.False(Active("CylinderParticle(Clone)"));
 	}
 

@@ -37,6 +37,10 @@ public class StageTests : GameTest
 		Assert.Equal("Balls 3", Material("LeftBalls"));
 		Assert.Equal(0, VariableManager.instance.GameplayScore);
 		Assert.Single(VariableManager.instance.Balls);
+		// The first stage's countdown was still running: one tick a frame all the same.
+		int ticks = GamePlayController.instance.TimePointCount;
+		Do("wait 1");
+		Assert.Equal(ticks - 50, GamePlayController.instance.TimePointCount);
 	}
 
 	[Fact]
@@ -129,7 +133,12 @@ public class StageTests : GameTest
 	public void LeavingAsksFirstAndRestartReplaysTheSameLevelWithThreeBalls()
 	{
 		Play(2);
-		Do("click Pause", "wait 0.02", "click BackFromPause", "wait 0.02", "click No", "wait 0.02");
+		Do("click Pause", "wait 0.02", "click BackFromPause", "wait 0.02");
+		// The countdown holds while the confirmation is open.
+		int ticks = GamePlayController.instance.TimePointCount;
+		Do("wait 1");
+		Assert.Equal(ticks, GamePlayController.instance.TimePointCount);
+		Do("click No", "wait 0.02");
 		Assert.False(Active("Confirmation"));
 		Do("throw", "click Pause", "wait 0.02", "click Restart", "wait 0.1");
 		Assert.Equal(new[] { "scene LoadingScene", "scene GamePlay_BallBased" }, Host.Log.Where(l => l.StartsWith("scene")).TakeLast(2));

@@ -57,7 +57,7 @@ public class BallDirection : MonoBehaviour
 			}
 
 			/* Instantiate Collsion Particle */
-			GameObject particle = Instantiate (VariableManager.instance.CylinderParticle, target.transform.position, Quaternion.identity) as GameObject;
+			GameObject particle = Instantiate (VariableManager.instance.CylinderParticle, target.transform.position, Quaternion.identity);
 			// Each burst is removed after 1.5 seconds so hits do not leave objects behind.
 			Destroy (particle, 1.5f);
 		}

@@ -9,11 +9,11 @@ public class BlastBarrel : MonoBehaviour {
     void OnCollisionEnter(Collision target) {
         if (target.gameObject.CompareTag("BlastBarrel")) {
             SoundManager.instance.Sounds[3].Play();
-            GameObject g = Instantiate(VariableManager.instance.BlastObject, target.transform.position, Quaternion.identity) as GameObject;
+            GameObject g = Instantiate(VariableManager.instance.BlastObject, target.transform.position, Quaternion.identity);
             // The blast radius is random, between 0.9 and 2.
             g.GetComponent<SphereCollider>().radius = Random.Range(0.9f, 2f);
 
-            GameObject particle = Instantiate(VariableManager.instance.BlastBarrelParticle, this.transform.position, Quaternion.identity) as GameObject;
+            GameObject particle = Instantiate(VariableManager.instance.BlastBarrelParticle, this.transform.position, Quaternion.identity);
 
             // Destroy is deferred to the end of the frame. Unparenting first removes the barrel
             // from its parent's children at once.

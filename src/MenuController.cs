@@ -88,7 +88,7 @@ public class MenuController : MonoBehaviour
             // plane.
             Vector3 _pos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 15.0f);
             Vector3 _p = mainCamera.ScreenToWorldPoint(_pos);
-            GameObject _temp = (GameObject)Instantiate(Spark, _p, Quaternion.identity);
+            GameObject _temp = Instantiate(Spark, _p, Quaternion.identity);
             // Each spark lives one second, so rapid clicks never pile up objects.
             Destroy(_temp, 1f);
         }

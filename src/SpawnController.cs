@@ -61,7 +61,7 @@ public class SpawnController : MonoBehaviour
         // No ball is created when none remain.
         if (TheGameController.instance.NumberOfBalls > 0)
         {
-            GameObject _clone = (GameObject)Instantiate(BallPrefab);
+            GameObject _clone = Instantiate(BallPrefab);
             if (TheGameController.instance.NumberOfBalls == 1)
             {
                 // The last ball carries the FinalPlayer tag that BallCollision watches for
@@ -106,7 +106,7 @@ public class SpawnController : MonoBehaviour
         Fader.SetActive(true);
         StartCoroutine(DeActivateFrontPanel());
         // Levels are numbered from 1, so level 1 uses BarrelsPrefab[0].
-        BarrelClone = (GameObject)Instantiate(BarrelsPrefab[LevelManager.instance.LoadedLevelNumber - 1]);
+        BarrelClone = Instantiate(BarrelsPrefab[LevelManager.instance.LoadedLevelNumber - 1]);
         for (int i = 0; i < BarrelClone.transform.childCount; i++)
         {
             if (BarrelClone.transform.GetChild(i).name.Contains("Crate"))

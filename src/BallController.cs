@@ -104,15 +104,13 @@ public class BallController : MonoBehaviour {
         if (VariableManager.instance.touched) {
             SoundManager.instance.Sounds[9].PlayOneShot(SoundManager.instance.BallThrowClip[Random.Range(0, SoundManager.instance.BallThrowClip.Length)]);
             VariableManager.instance.touched = true;
-            Vector3 posBall = new Vector3();
-            Vector3 posMouse = new Vector3();
             // The two touches are projected 0.12 units apart in depth, so the throw has a forward
             // component even when both screen points match.
             touchStart.z = Camera.main.nearClipPlane - 0.2f;
             touchEnd.z = Camera.main.nearClipPlane - 0.08f;
-            posBall = Camera.main.ScreenToWorldPoint(touchStart);
-            posMouse = Camera.main.ScreenToWorldPoint(touchEnd);
-            Vector3 distance = (posMouse - posBall);
+            Vector3 posBall = Camera.main.ScreenToWorldPoint(touchStart);
+            Vector3 posMouse = Camera.main.ScreenToWorldPoint(touchEnd);
+            Vector3 distance = posMouse - posBall;
             VariableManager.instance.CurrentPlayer.GetComponent<Rigidbody>().useGravity = true;
             // VelocityChange ignores mass, so the swipe vector times 1200 becomes the velocity
             // directly.

@@ -136,8 +136,6 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public void FindPausableObjects()
 	{
-		VariableManager.instance.PausableObjs_1 = new RBController[0];
-
 		VariableManager.instance.PausableObjs_1 = FindObjectsOfType<RBController> ();
 		VariableManager.instance.PausableObjs_2 = FindObjectsOfType<AnimationController> ();
 		VariableManager.instance.Crates = FindObjectsOfType<BallDirection> ();

@@ -1,11 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class ButtonClickController : MonoBehaviour
 {
-	static Dictionary<string, int> fx;
-
-
 	/// <summary>
 	/// What happens depends on the name of the clicked GameObject, so renaming one in the scene
 	/// changes what it does.

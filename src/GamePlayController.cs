@@ -231,16 +231,16 @@ public class GamePlayController : MonoBehaviour
 		}
 	}
 
-	IEnumerator WaitForEsc(bool flag ,float seconds)
+	IEnumerator WaitForEsc(bool paused ,float seconds)
 	{
 		yield return new WaitForSeconds (seconds);
-		isEscPressed = flag;
+		isEscPressed = paused;
 		// A confirmation or game over that took over from the pause panel keeps play stopped.
-		VariableManager.instance.isPaused = flag || VariableManager.instance.IsConfirmationOpen || VariableManager.instance.IsGameOver;
-		VariableManager.instance.IsPausePanelOpened = flag;
+		VariableManager.instance.isPaused = paused || VariableManager.instance.IsConfirmationOpen || VariableManager.instance.IsGameOver;
+		VariableManager.instance.IsPausePanelOpened = paused;
 		// Only resuming hides the panel here; PauseGame already showed it.
-		if (!flag) {
-			VariableManager.instance.PausePanel.SetActiveRecursively(flag);
+		if (!paused) {
+			VariableManager.instance.PausePanel.SetActiveRecursively(paused);
 
 		}
 	}

@@ -4,19 +4,18 @@ using UnityEngine;
 public class HitDangerCrate : MonoBehaviour
 {
 	///  To avoid GameOver multiple times  ///
-	private bool ExtraBallAchieved = false;
+	private bool GameOverTriggered = false;
 
 	#region Unity methods
 
 	/// <summary>
-	/// The flag is misnamed here: it makes sure the first touch of the danger floor triggers game
-	/// over only once.
+	/// The flag makes sure the first touch of the danger floor triggers game over only once.
 	/// </summary>
 	void OnTriggerEnter(Collider target)
 	{
 		if (target.CompareTag ("DangerFloor")) {
-			if (!ExtraBallAchieved) {
-				ExtraBallAchieved = true;
+			if (!GameOverTriggered) {
+				GameOverTriggered = true;
 				VariableManager.instance.IsGameOver = true;
 				GamePlayController.instance.GameOver ();
 			}

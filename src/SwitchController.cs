@@ -14,7 +14,7 @@ public class SwitchController : MonoBehaviour
     private Material GreenSwitch;
     #endregion
     #region [Local Variables]
-    private bool doDamage;
+    private bool isSwitched;
     #endregion
     #region [MonoBehavior Methods]
 
@@ -24,10 +24,10 @@ public class SwitchController : MonoBehaviour
     /// <param name="target">Target.</param>
     void OnCollisionEnter(Collision target)
     {
-        // doDamage is never reset, so each switch fires only once per instance.
-        if (target.gameObject.tag == "Player" && !doDamage)
+        // isSwitched is never reset, so each switch fires only once per instance.
+        if (target.gameObject.tag == "Player" && !isSwitched)
         {
-            doDamage = true;
+            isSwitched = true;
             GetComponent<Renderer>().sharedMaterial = GreenSwitch;
             // Each listed obstacle's animation, scrolling and sliding are flipped, so those
             // already running stop and the rest start.

@@ -13,7 +13,7 @@ public class BallController : MonoBehaviour {
     public float InitialMousePosY;
     Vector3 screenPoint;
     Vector3 offset;
-    float TempX, BallInitY;
+    float LastX, BallInitY;
     public bool ThrowStarted, isThrown;
 
     void Awake() {
@@ -80,15 +80,15 @@ public class BallController : MonoBehaviour {
                 transform.position = new Vector3(3f, transform.position.y, transform.position.z);
             }
 
-            // Each drag frame that moves the ball tilts it 4 degrees toward the motion. TempX
+            // Each drag frame that moves the ball tilts it 4 degrees toward the motion. LastX
             // holds the previous frame's x.
-            if (transform.position.x < TempX) {
+            if (transform.position.x < LastX) {
                 transform.Rotate(0f, 0f, 4f);
-            } else if (transform.position.x > TempX) {
+            } else if (transform.position.x > LastX) {
                 transform.Rotate(0f, 0f, -4f);
             }
 
-            TempX = transform.position.x;
+            LastX = transform.position.x;
 
             if (Input.mousePosition.y > InitialMousePosY) {
                 VariableManager.instance.FirstBallThrown = true;

@@ -9,9 +9,9 @@ public class BlastBarrel : MonoBehaviour {
     void OnCollisionEnter(Collision target) {
         if (target.gameObject.CompareTag("BlastBarrel")) {
             SoundManager.instance.Sounds[3].Play();
-            GameObject g = Instantiate(VariableManager.instance.BlastObject, target.transform.position, Quaternion.identity);
+            GameObject blast = Instantiate(VariableManager.instance.BlastObject, target.transform.position, Quaternion.identity);
             // The blast radius is random, between 0.9 and 2.
-            g.GetComponent<SphereCollider>().radius = Random.Range(0.9f, 2f);
+            blast.GetComponent<SphereCollider>().radius = Random.Range(0.9f, 2f);
 
             GameObject particle = Instantiate(VariableManager.instance.BlastBarrelParticle, this.transform.position, Quaternion.identity);
 
@@ -41,7 +41,7 @@ public class BlastBarrel : MonoBehaviour {
                 PlayerPrefs.SetInt("Level" + LevelManager.instance.LoadedLevelNumber, VariableManager.instance.GameplayScore);
             }
 
-            Destroy(g, 1.5f);
+            Destroy(blast, 1.5f);
             Destroy(particle, 3f);
 
             if (TheGameController.instance.NumberOfBarrels == 0) {

@@ -53,11 +53,11 @@ public class ExtraBallCanHitController : MonoBehaviour
 			SoundManager.instance.Sounds [4].Play ();
 			ExtraBallAchieved = true;
 			GetComponent<Renderer> ().sharedMaterial = VariableManager.instance.ExtraBallMaterial;
-			GameObject go = Instantiate (VariableManager.instance.ExtraBallParticle, transform.position, Quaternion.identity);
-			Destroy (go, 2.0f);
+			GameObject particle = Instantiate (VariableManager.instance.ExtraBallParticle, transform.position, Quaternion.identity);
+			Destroy (particle, 2.0f);
 
-			GameObject go1 = Instantiate (VariableManager.instance.ExtraBallText, transform.position, Quaternion.identity);
-			Destroy (go1, 1.5f);
+			GameObject text = Instantiate (VariableManager.instance.ExtraBallText, transform.position, Quaternion.identity);
+			Destroy (text, 1.5f);
 
 			// Example: going from 2 to 3 balls shows material [3]; at 4 or above the left-balls
 			// material stays as it was.

@@ -87,10 +87,10 @@ public class MenuController : MonoBehaviour
             // A z of 15 places the spark 15 world units in front of the camera, not on the near
             // plane.
             Vector3 _pos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 15.0f);
-            Vector3 _p = mainCamera.ScreenToWorldPoint(_pos);
-            GameObject _temp = Instantiate(Spark, _p, Quaternion.identity);
+            Vector3 _worldPos = mainCamera.ScreenToWorldPoint(_pos);
+            GameObject _spark = Instantiate(Spark, _worldPos, Quaternion.identity);
             // Each spark lives one second, so rapid clicks never pile up objects.
-            Destroy(_temp, 1f);
+            Destroy(_spark, 1f);
         }
     }
     #endregion

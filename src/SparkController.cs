@@ -18,9 +18,9 @@ public class SparkController : MonoBehaviour
         {
             // Same 15-unit depth as the menu spark, so clicks spawn sparks at a fixed distance.
             Vector3 _pos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 15.0f);
-            Vector3 _p = mainCamera.ScreenToWorldPoint(_pos);
-            GameObject _temp = Instantiate(Spark, _p, Quaternion.identity);
-            Destroy(_temp, 1f);
+            Vector3 _worldPos = mainCamera.ScreenToWorldPoint(_pos);
+            GameObject _spark = Instantiate(Spark, _worldPos, Quaternion.identity);
+            Destroy(_spark, 1f);
         }
     }
     #endregion

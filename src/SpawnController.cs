@@ -136,13 +136,13 @@ public class SpawnController : MonoBehaviour
         // The array size comes from NumberOfBarrels, so it only matches the crate count when that
         // count started at zero.
         VariableManager.instance.BarrelRB = new Rigidbody[TheGameController.instance.NumberOfBarrels];
-        int temp = 0;
+        int crateIndex = 0;
         for (int i = 0; i < BarrelClone.transform.childCount; i++)
         {
             if (BarrelClone.transform.GetChild(i).name.Contains("Crate"))
             {
-                VariableManager.instance.BarrelRB[temp] = BarrelClone.transform.GetChild(i).GetComponent<Rigidbody>();
-                temp++;
+                VariableManager.instance.BarrelRB[crateIndex] = BarrelClone.transform.GetChild(i).GetComponent<Rigidbody>();
+                crateIndex++;
             }
         }
     }

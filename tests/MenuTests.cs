@@ -30,9 +30,9 @@ public class MenuTests : GameTest
 	}
 }
 
-public class MenuJobTests : GameTest
+public class FromTheMenuTests : GameTest
 {
-	public MenuJobTests()
+	public FromTheMenuTests()
 	{
 		Do("wait 11");
 	}
